@@ -162,7 +162,10 @@ public class Camera : Component
 public class PolygonCollider2D : Component { }
 public class Sprite : Object { }
 
-public class AudioClip : Object { public float length; }
+public class AudioClip : Object
+{
+    public float length;
+}
 
 public class ScriptableObject : Object
 {
@@ -190,7 +193,10 @@ public struct Vector3
     public override string ToString() => $"({x:0.##}, {y:0.##})";
 }
 
-public struct Quaternion { public static Quaternion identity; }
+public struct Quaternion
+{
+    public static Quaternion identity;
+}
 
 public struct Color
 {
@@ -209,14 +215,20 @@ public static class Input
     public static bool GetMouseButtonDown(int button) => buttonsDown.Contains(button);
 }
 
-public static class Mathf { public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max); }
+public static class Mathf
+{
+    public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
+}
 
 public static class Random
 {
     public static int Range(int min, int max) => System.Random.Shared.Next(min, max);
 }
 
-public static class Debug { public static void Log(object message) => Console.WriteLine(message); }
+public static class Debug
+{
+    public static void Log(object message) => Console.WriteLine(message);
+}
 
 public static class Application
 {
