@@ -7,7 +7,7 @@ public class plantPot : MonoBehaviour
     GameManager gameManager;
     SpriteRenderer SR;
     public Sprite[] potSprites;
-    int planToAdd; 
+    int plantToAdd; 
     // Start is called before the first frame update
     void Start()
     {
